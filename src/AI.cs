@@ -27,14 +27,14 @@ namespace BDF2007
                             // Flaps only while horizontal speed toward the target is below
                             // LEVEL_SPEED + 4. At or above that cap it switches to climbing (state
                             // 1).
-                            if (MyBattler.VectorX > -(Game_AIBase.LEVEL_SPEED + 4))
+                            if (MyBattler.VectorX > -(LEVEL_SPEED + 4))
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
                         }
                         if (TargetBattler.X >= MyBattler.X)
                         {
-                            if (MyBattler.VectorX < Game_AIBase.LEVEL_SPEED + 4)
+                            if (MyBattler.VectorX < LEVEL_SPEED + 4)
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
@@ -43,7 +43,7 @@ namespace BDF2007
                         {
                             // Flaps only when the flight gauge exceeds LEVEL_SPEED * 12.5, so the
                             // gauge is not drained. With LEVEL_SPEED 4, the threshold is 50.
-                            if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                            if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                             {
                                 if (TargetBattler.X > MyBattler.X)
                                     KeyRIGHT = true;
@@ -73,7 +73,7 @@ namespace BDF2007
                     KeyFlight = true;
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (isTargetHigh())
                             {
@@ -156,7 +156,7 @@ namespace BDF2007
                         }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyRIGHT = true;
@@ -194,7 +194,7 @@ namespace BDF2007
                     }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyLEFT = true;
@@ -287,21 +287,21 @@ namespace BDF2007
                     {
                         if (TargetBattler.X < MyBattler.X)
                         {
-                            if (MyBattler.VectorX > -(Game_AIBase.LEVEL_SPEED + 4))
+                            if (MyBattler.VectorX > -(LEVEL_SPEED + 4))
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
                         }
                         if (TargetBattler.X >= MyBattler.X)
                         {
-                            if (MyBattler.VectorX < Game_AIBase.LEVEL_SPEED + 4)
+                            if (MyBattler.VectorX < LEVEL_SPEED + 4)
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
                         }
                         if (KeyFlight)
                         {
-                            if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                            if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                             {
                                 if (TargetBattler.X > MyBattler.X)
                                     KeyRIGHT = true;
@@ -327,7 +327,7 @@ namespace BDF2007
                     KeyFlight = true;
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (isTargetHigh())
                             {
@@ -401,7 +401,7 @@ namespace BDF2007
                         }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyRIGHT = true;
@@ -435,7 +435,7 @@ namespace BDF2007
                     }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyLEFT = true;
@@ -549,21 +549,21 @@ namespace BDF2007
                     {
                         if (TargetBattler.X < MyBattler.X)
                         {
-                            if (MyBattler.VectorX > -(Game_AIBase.LEVEL_SPEED + 4))
+                            if (MyBattler.VectorX > -(LEVEL_SPEED + 4))
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
                         }
                         if (TargetBattler.X >= MyBattler.X)
                         {
-                            if (MyBattler.VectorX < Game_AIBase.LEVEL_SPEED + 4)
+                            if (MyBattler.VectorX < LEVEL_SPEED + 4)
                                 KeyFlight = true;
                             else
                                 TemplateActionPattern = 1;
                         }
                         if (KeyFlight)
                         {
-                            if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                            if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                             {
                                 if (TargetBattler.X > MyBattler.X)
                                     KeyRIGHT = true;
@@ -589,7 +589,7 @@ namespace BDF2007
                     KeyFlight = true;
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (isTargetHigh())
                             {
@@ -663,7 +663,7 @@ namespace BDF2007
                         }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyRIGHT = true;
@@ -697,7 +697,7 @@ namespace BDF2007
                     }
                     if (KeyFlight)
                     {
-                        if (MyBattler.flightGageCount > (Game_AIBase.LEVEL_SPEED * 12.5))
+                        if (MyBattler.flightGageCount > (LEVEL_SPEED * 12.5))
                         {
                             if (TargetBattler.X > MyBattler.X)
                                 KeyLEFT = true;

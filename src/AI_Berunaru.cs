@@ -7,6 +7,8 @@ namespace BDF2007
 	/// </summary>
 	class AI_Berunaru : Game_AIBase
 	{
+		/// <summary>Map chip size in pixels: the step of the searches below.</summary>
+		private const int CHIP_SIZE = 32;
 		public AI_Berunaru(Game_Battler gb)
 		{
 			this.MyBattler = gb;

@@ -1,4 +1,3 @@
-using BDF;
 
 namespace BDF2007
 {
@@ -302,7 +301,7 @@ namespace BDF2007
 			{
 
 
-				if ((Game_System.GetRandomize160() % 6) != 0)
+				if ((BDF.Game_System.GetRandomize160() % 6) != 0)
 				{
 					MyBattler.flightGageCount = 128;
 				}

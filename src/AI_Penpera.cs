@@ -1,4 +1,3 @@
-using BDF;
 
 namespace BDF2007
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using Love;
 
 namespace BDF2007
 {
@@ -81,6 +80,20 @@ namespace BDF2007
             BalloonTrip,
             Survival,
             DeathMatch,
+        }
+
+        /// <summary>Game_Mode values the scenes set: 1 select, 2 battle (the lobby accepts joins in 2).</summary>
+        public enum GameMode : int
+        {
+            RobbyMode = 1,
+            BattleMode = 2,
+        }
+
+        /// <summary>The styles in which the sea hunter appears.</summary>
+        public enum GAMESTYLE : int
+        {
+            ALBATROSU = GameStyle.VSMode,
+            LANPAKU = GameStyle.DeathMatch,
         }
 
         public class PacketInfo
@@ -189,7 +202,7 @@ namespace BDF2007
         public bool chkDisableGameContinue()
         {
             bool res = false;
-            if (BDF.BDFPacket.Game_Style == (int)BDF.BDFPacket.GameStyle.MultiMode)
+            if (BDF.BDFPacket.Game_Style == (int)GameStyle.MultiMode)
             {
                 if (BDF.Game_Users.GetUsersCount() == 1)
                 {
@@ -197,7 +210,7 @@ namespace BDF2007
                 }
             }
 
-            if (BDF.BDFPacket.Game_Style == (int)BDF.BDFPacket.GameStyle.Survival)
+            if (BDF.BDFPacket.Game_Style == (int)GameStyle.Survival)
             {
                 if (BDF.Game_Users.GetUsersCount() == 0)
                 {
@@ -205,7 +218,7 @@ namespace BDF2007
                 }
             }
 
-            if (BDF.BDFPacket.Game_Style == (int)BDF.BDFPacket.GameStyle.VSMode)
+            if (BDF.BDFPacket.Game_Style == (int)GameStyle.VSMode)
             {
                 if (BDF.Game_Users.GetUsersCount() == 1)
                 {
@@ -213,7 +226,7 @@ namespace BDF2007
                 }
             }
 
-            if (BDF.BDFPacket.Game_Style == (int)BDF.BDFPacket.GameStyle.DeathMatch)
+            if (BDF.BDFPacket.Game_Style == (int)GameStyle.DeathMatch)
             {
                 if (BDF.Game_Users.GetUsersCount() == 1)
                 {
@@ -655,7 +668,7 @@ namespace BDF2007
 
                             case PacketInfo.StoC_ROBBY_GOSELECT_SCENE:
                                 split = data.Split('@');
-                                Debug.Assert(split != null, "StoC_ROBBY_GOSELECT_SCENE:送信データがぬるぽ orz");
+                                System.Diagnostics.Debug.Assert(split != null, "StoC_ROBBY_GOSELECT_SCENE:送信データがぬるぽ orz");
                                 Game_Style = int.Parse(split[0]);
                                 BDF.Game_System.BASE_COST = int.Parse(split[1]);
                                 BDF.Game_System.MULTI_BASE_COST = int.Parse(split[2]);
@@ -1474,12 +1487,12 @@ namespace BDF2007
                     {
                         //ユーザ関連の概要情報にはmyCNT=0とし0が入っているのでcnt～ゲームユーザ数分
                         BDF.Game_Users.User[cnt].ConnectionOut = true;
-                        if (Game_Mode == (int)BDF.BDFPacket.GameMode.RobbyMode)
+                        if (Game_Mode == (int)GameMode.RobbyMode)
                         {
                             Send(CreatePacket(PacketInfo.StoC_SELECT_CLIENT_CLOSE, cnt.ToString()));
                             BDF.Game_System.EraseUserData();
                         }
-                        if (Game_Mode == (int)BDF.BDFPacket.GameMode.BattleMode) Send(CreatePacket(PacketInfo.StoC_SYNC_CLIENT_OUT, cnt.ToString()));
+                        if (Game_Mode == (int)GameMode.BattleMode) Send(CreatePacket(PacketInfo.StoC_SYNC_CLIENT_OUT, cnt.ToString()));
                     }
 
                     Node = Node.Next;

@@ -1,7 +1,4 @@
 using Yanesdk.System;
-using Yanesdk.Math;
-using Yanesdk.Network;
-using Yanesdk.Ytl;
 using Yanesdk.Draw;
 
 namespace BDF2007
@@ -15,7 +12,7 @@ namespace BDF2007
         public Battler_Bdfboy(int number)
         {
             //“®‚«‚Ì‹K’è‚ğİ’è
-            GAnim.bInitialize[(int)Graphic_Status.STAND] = false;
+            GAnim.bInitialize[(int)Game_Animation.COUNTER.STAND] = false;
 
             //“G”Ô†‚ğİ’è
             Battler_Number = number;
@@ -338,7 +335,7 @@ namespace BDF2007
 
             // The left facing uses row 32 to 64 and any other facing uses row 64 to 96 of the
             // sheet.
-            if (direction == PLAYER_DIRECTION.LEFT)
+            if (direction == DIRECTION_LEFT)
             {
                 chrBaseRect = new Rect(64, 32, 96, 64);
             }

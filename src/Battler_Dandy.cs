@@ -1,6 +1,5 @@
 using System;
 using Yanesdk.Draw;
-using Yanesdk.Math;
 
 //------------------------------------------------------------------------------
 // BDF2007.Battler_Dandy
@@ -10,6 +9,18 @@ namespace BDF2007
 {
     internal class Battler_Dandy : Game_Battler, Interface_Battler, Interface_Graphic_Pattern
     {
+        private const int ANM_INIT_STAND = (int)Game_Animation.COUNTER.STAND;
+        private const int ANM_INIT_DAMAGE = (int)Game_Animation.COUNTER.DAMAGE;
+        private const int ANM_INIT_BALLOONCRASH = (int)Game_Animation.COUNTER.BALLOON_CRASH;
+        private const int ANM_INIT_CREATEBALLOON = (int)Game_Animation.COUNTER.BALLOON_CREATE;
+        private const int ANM_INIT_MOVE = (int)Game_Animation.COUNTER.WALKING;
+        private const int ANM_INIT_FLIGHT = (int)Game_Animation.COUNTER.FLIGHT;
+        private const int ANM_INIT_DEADFLIGHT = (int)Game_Animation.COUNTER.DEATH_FLIGHT;
+        private const int ANM_INIT_PIYORI = (int)Game_Animation.COUNTER.PIYORI;
+        private const int ANM_INIT_JUSTICE = (int)Game_Animation.COUNTER.SPECIAL2;
+        private const int ANM_INIT_THROW = (int)Game_Animation.COUNTER.SPECIAL3;
+        // Specials are numbered 1 to 4, as SPECIAL_COST is indexed in every battler.
+        private const int SPECIAL_BALLOONALTER = 1, SPECIAL_JUSTICE = 2, SPECIAL_THROW = 3, SPECIAL_MAXCOMBO = 4;
         private int loopCount;
         public int RefrectCount = 0;
 

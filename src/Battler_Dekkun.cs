@@ -1,3 +1,4 @@
+using yaneSharp = BDF2007;
 namespace BDF2007
 {
 	class Battler_Dekkun : Game_Battler, Interface_Battler, Interface_Graphic_Pattern
@@ -535,7 +536,7 @@ namespace BDF2007
 					if ( c == 0 ) bDragunov = false;
 					if ( c >= 30 && !Status_SEED )
 					{
-						if ( USER.PressKey[( int )Battler_Input_Action.Keys.K_5] & !bDragunov )
+						if ( USER.PressKey[5] & !bDragunov )
 						{
 							bDragunov = true;
 							chrBaseRect = new yaneSharp.Rect( 192, 192 - direction * 64, 256, 256 - direction * 64 );

@@ -1,5 +1,4 @@
 using Yanesdk;
-using Yanesdk.Ytl;
 using Yanesdk.Draw;
 using Yanesdk.System;
 

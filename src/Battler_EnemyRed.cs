@@ -1,3 +1,4 @@
+using Yaneuraou = BDF2007;
 namespace BDF2007
 {
     class Battler_EnemyRed:Game_Battler,Interface_Battler,Interface_Graphic_Pattern

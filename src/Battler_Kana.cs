@@ -1,5 +1,4 @@
 using Yanesdk.Draw;
-using Yanesdk.Math;
 
 namespace BDF2007
 {

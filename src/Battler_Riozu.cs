@@ -1,11 +1,3 @@
-using Yaneshaft2.YaneMath;
-using Yaneshaft2.YaneConst;
-using Yaneshaft2.YaneConst.Activities;
-using Yaneshaft2.YaneFunctions; 
-using Yaneshaft2.YaneClasses;
-using Yaneshaft2.YaneClasses.Activities;
-using Yaneshaft2.YaneObjects;
-using Yaneshaft2.YaneInterfaces;
 
 namespace BDF2007{
     /// <summary>

@@ -1,4 +1,3 @@
-using Yanesdk.Ytl;
 using Yanesdk.Draw;
 using System.Windows.Forms;
 
@@ -6,6 +5,7 @@ namespace BDF2007
 {
     class Battler_SOmori : Game_Battler, Interface_Battler, Interface_Graphic_Pattern
     {
+        private const int SPECIAL_BULLET_DAMAGE = 1, SPECIAL_SHIELD = 2, SPECIAL_TITAN = 3, SPECIAL_REDUCE_MONZETU = 4;
         private int loopCount;
 
         public Battler_SOmori(int number)

@@ -3,10 +3,7 @@ using System.Windows.Forms;
 using Yanesdk;
 using Yanesdk.System;
 using Yanesdk.Draw;
-using Yanesdk.Ytl;
 using Yanesdk.Input;
-using Yanesdk.Network;
-using Yanesdk.Scene;
 
 
 namespace BDF2007

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using YaneSoundPlayer;
-using YaneSoftBrush;
-using gdip;
 
 
 namespace BDF2007

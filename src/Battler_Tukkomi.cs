@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Windows.Forms;
 using Yanesdk.System;
-using Yanesdk.Ytl;
 using Yanesdk.Draw;
-using Yanesdk.Resource;
 namespace BDF2007 {
 	/// <summary>
 	/// Playable fighter: sets stats and sprites, takes damage (including boss mode), runs specials

@@ -184,6 +184,9 @@ namespace BDF2007
 
         public int[] SPECIAL_COST = new int[5];
 
+        /// <summary>flightGageUpDown fills the gauge to at most this.</summary>
+        public const int FLIGHT_GAGE_MAX = 128;
+
         /// <summary>
         /// フレーム毎処理
         /// </summary>

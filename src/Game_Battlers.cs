@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Yanesdk;
-using Yanesdk.Ytl;
 using System.CodeDom;
-using System.Web.UI.WebControls;
 using Yanesdk.Draw;
-using Yanesdk.Math;
-using System.Web.UI.MobileControls;
 using System.IO.Ports;
 
 namespace BDF2007

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace BDF2007
 {
 	// キャラクターの状態管理
-	class Game_Character
+	class Game_Character : BDF
 	{
 		// 定数
 		public const int DIRECTION_LEFT = 0;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Yanesdk;
 using Yanesdk.Input;
 using Yanesdk.Draw;
-using Yanesdk.Math;
-using Yanesdk.Ytl;
 
 namespace BDF2007
 {
@@ -15,6 +13,11 @@ namespace BDF2007
         /// written here.
         /// </summary>
         public const int MAXKEYLIST = 11;
+        /// <summary>Menu keys of the select screen, as BDFKey slots.</summary>
+        public static class KEY
+        {
+            public const int CIRCLE = 0, UP = 1, DOWN = 2, LEFT = 3, RIGHT = 4, CROSS = 6, BTN_L = 7, BTN_R = 8, TRIANGLE = 9;
+        }
         public string NetworkKeyData;
         private int mx;
         private int my;

@@ -51,6 +51,8 @@ namespace BDF2007
 		/// effect), 4 thunder ball, 5 balloon item, 6 owner-passable lightning, 7 trip, 8 ace item.
 		/// </summary>
 		public int objectType;
+		/// <summary>objectType values: 1 is a shot (Game_Object.cs sets it for thrown objects).</summary>
+		public static class objType { public const int Shoot = 1; }
         public const int OBJECT_TYPE_SEA = 2;
         /// <summary>
         /// Setting the direction also copies _objBaseRect[value] into objBaseRect. Fill

@@ -1,10 +1,6 @@
 using Yanesdk;
-using Yanesdk.Font;
-using Yanesdk.Ytl;
 using Yanesdk.System;
 using Yanesdk.Draw;
-using Yanesdk.Resource;
-using Yanesdk.Net;
 using System;
 using System.Collections.Generic;
 using System.Runtime;

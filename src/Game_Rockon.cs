@@ -7,7 +7,7 @@ namespace BDF2007
     /// Per-battler lock-on state: picks the nearest living, visible enemy, plays a shrinking,
     /// spinning marker over it, and draws an edge arrow while it is off screen.
     /// </summary>
-    class Game_Rockon
+    class Game_Rockon : BDF
     {
         /// <summary>
         /// 操作プレイヤー
@@ -40,7 +40,7 @@ namespace BDF2007
         public string rockon_delta_pictuer_name = "./dat/system/rockon_delta.png";
         public string rockon_delta_ace_pictuer_name = "./dat/system/rockon_delta_Ace.png";
 
-        Rect rc = null;
+        Rect rc = new Rect();
 
         public Game_Rockon(Game_Battler gb)
         {
@@ -172,7 +172,7 @@ namespace BDF2007
             // Later tests override earlier ones, so a vertical direction beats a horizontal one,
             // and a corner beats both. The corner checks compare against the clamp bounds in
             // GetCursorX and GetCursorY, so the cursor must be computed before this call.
-            Rect rc = null;
+            Rect rc = new Rect();
 
             if (TargetBattler.X - centerX < 0)
             {

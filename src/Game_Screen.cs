@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Yanesdk;
 using Yanesdk.Draw;
-using Yanesdk.Math;
-using Yanesdk.Ytl;
 using Yanesdk.Sound;
 using Yanesdk.Input;
 
@@ -110,6 +108,8 @@ namespace BDF2007
         // 画面の大きさ
         public const int Screen_Width = 640;
         public const int Screen_Height = 480;
+        /// <summary>BltRotate's anchor for a picture drawn centred on its point.</summary>
+        public static class BLEND_MODE { public const int ALPHA = 4; }
 
         //フラッシュのON/OFF
         public bool ScreenFlash_Blue = false;
@@ -250,7 +250,7 @@ namespace BDF2007
         public bool bKillPlayerMsgShow = false;
         /// <summary>
         /// Maps the player's kill count for this stage to a message rectangle. Index 3 is never
-        /// returned. A negative count returns null.
+        /// returned. A negative count returns an empty rect.
         /// </summary>
         public Rect GetPlayerKillMsgRect()
         {
@@ -260,7 +260,7 @@ namespace BDF2007
             if (n >= 5 & n <= 6) { return BDF.Game_System.rc_KillPlayerMsg[2]; }
             if (n >= 7 & n <= 8) { return BDF.Game_System.rc_KillPlayerMsg[4]; }
             if (n >= 9 ) { return BDF.Game_System.rc_KillPlayerMsg[5]; }
-            return null;
+            return new Rect();
         }
 
         //Cutinのフラグ
@@ -405,7 +405,7 @@ namespace BDF2007
         /// and the three locks that apply while it runs. A UserID of -1 or lower adds no user. A
         /// duplicate UserID is added only once.
         /// </summary>
-        public void CutinStart(CUTIN_TYPE type , int UserID)
+        public void CutinStart(CUTIN_TYPE type , int UserID = -1)
         {
             switch ((int)type)
             {

@@ -1,7 +1,5 @@
 using System;
-using BDF;
 using Yanesdk.Draw;
-using Yanesdk.Ytl;
 using Yanesdk.Timer;
 
 namespace BDF2007
@@ -10,7 +8,7 @@ namespace BDF2007
     /// One sea monster or walking monster. SeaMonsterType picks the kind (0 and 1 rise from water,
     /// 2 to 4 are team walkers, 5 is the hunter) and ActionType picks its behaviour.
     /// </summary>
-    class Game_SeaMonster
+    class Game_SeaMonster : BDF
     {
         //最大で同時に存在できる水中モンスターの数
         public const int MAX_MONSTERS = 2;

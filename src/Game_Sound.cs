@@ -5,15 +5,9 @@ using System.IO;
 using System.Xml.Schema;
 
 using Yanesdk.Draw;
-using Yanesdk.Ge;
-using Yanesdk.Math;
-using Yanesdk.Resource;
 using Yanesdk.Sound;
-using Yanesdk.Ytl;
 using Yanesdk.System;
 using Yanesdk.Input;
-using Yanesdk.Collision;
-using Yanesdk.Network;
 
 
 

@@ -2,9 +2,6 @@ using System;
 
 namespace BDF2007
 {
-    interface Interface_AI
-    {
-    }
 
     /// <summary>
     /// Base for the computer players. Each frame it picks a target, clears its virtual keys, lets

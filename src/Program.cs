@@ -1,7 +1,5 @@
 using System;
 using Yanesdk.Draw;
-using Yanesdk.Ytl;
-using Yanesdk.Network;
 using Yanesdk.System;
 using Yanesdk.Sound;
 using BDF2007;

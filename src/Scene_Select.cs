@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Yanesdk.Draw;
-using Yanesdk.Ytl;
 using Yanesdk.Input;
 using Yanesdk.System;
 using Yanesdk.Sound;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Yanesdk.Graphic;
 using Yanesdk.Draw;
 
 namespace BDF2007
@@ -13,6 +12,12 @@ namespace BDF2007
     /// </summary>
     class Sprite_Battle : BDF2007.Sprite_Master
     {
+        /// <summary>Object numbers of Oyaji's effects, as Game_Object's switch knows them.</summary>
+        public enum Battle_Object_Number
+        {
+            EFFECT_WINDHIT = 43, EFFECT_BROWNBOM = 44, EFFECT_WINDPUNCH = 45, EFFECT_NUKENOMIKO = 46,
+            EFFECT_HYPERNUKENOMIKO = 46, EFFECT_BROOM = 112, EFFECT_EXSTASY = 113,
+        }
         int NextUserCount = 0;
         int DrawPoint_X;
         int DrawPoint_Y;
@@ -922,7 +927,7 @@ namespace BDF2007
                         // Gauge width = cost/TOTAL_COST·100, capped at 100. Example: 750 of 1000 →
                         // 75 pixels. The right edge is measured from rc.Left but capped against
                         // absolute 100.
-                        rc.Right = rc.Left + (float)BDF.Game_System.TeamCostValue[0] / (float)BDF.Game_System.TOTAL_COST * 100;
+                        rc.Right = (int)(rc.Left + (float)BDF.Game_System.TeamCostValue[0] / (float)BDF.Game_System.TOTAL_COST * 100);
                         if (rc.Right > 100) rc.Right = 100;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 48, 16, rc);
 
@@ -941,7 +946,7 @@ namespace BDF2007
                         rc = BDF.Game_System.rc_CostGageBase;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 210, 16, rc);
                         rc = BDF.Game_System.rc_CostGageGreen;
-                        rc.Right = rc.Left + (float)BDF.Game_System.TeamCostValue[1] / (float)BDF.Game_System.TOTAL_COST * 100;
+                        rc.Right = (int)(rc.Left + (float)BDF.Game_System.TeamCostValue[1] / (float)BDF.Game_System.TOTAL_COST * 100);
                         if (rc.Right > 100) rc.Right = 100;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 210, 16, rc);
 
@@ -960,7 +965,7 @@ namespace BDF2007
                         rc = BDF.Game_System.rc_CostGageBase;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 360, 16, rc);
                         rc = BDF.Game_System.rc_CostGageBlue;
-                        rc.Right = rc.Left + (float)BDF.Game_System.TeamCostValue[2] / (float)BDF.Game_System.TOTAL_COST * 100;
+                        rc.Right = (int)(rc.Left + (float)BDF.Game_System.TeamCostValue[2] / (float)BDF.Game_System.TOTAL_COST * 100);
                         if (rc.Right > 100) rc.Right = 100;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 360, 16, rc);
 
@@ -979,7 +984,7 @@ namespace BDF2007
                         rc = BDF.Game_System.rc_CostGageBase;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 518, 16, rc);
                         rc = BDF.Game_System.rc_CostGageBlack;
-                        rc.Right = rc.Left + (float)BDF.Game_System.TeamCostValue[3] / (float)BDF.Game_System.TOTAL_COST * 100;
+                        rc.Right = (int)(rc.Left + (float)BDF.Game_System.TeamCostValue[3] / (float)BDF.Game_System.TOTAL_COST * 100);
                         if (rc.Right > 100) rc.Right = 100;
                         BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.CostGagePictuer, true), 518, 16, rc);
 
@@ -1006,7 +1011,7 @@ namespace BDF2007
 
                 rc = BDF.Game_System.rc_MonzetuGageF;
                 // The Monzetu gauge width is the raw MonzetuGage value in pixels.
-                rc.Right = myGameBattler.MonzetuGage;
+                rc.Right = (int)(myGameBattler.MonzetuGage);
                 BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(BDF.Game_System.MonzetuGage, true), 32, 448, rc);
                 //モンゼツリミット表示
 

@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Yanesdk.Draw;
-using Yanesdk.Audio;
 using Yanesdk.Input;
-using Yanesdk.Ytl;
-using Yanesdk.Utility;
-using Yanesdk.Net;
-using Yanesdk.Synthesizer;
 
 namespace BDF2007
 {
-    class Sprite_Master:IDisposable
+    class Sprite_Master : BDF, IDisposable
     {
         //バックグラウンド
         private GlTexture tex_background = new GlTexture();

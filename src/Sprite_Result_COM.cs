@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using BDF;
-using BDF.Code;
 
 namespace BDF2007 
 {

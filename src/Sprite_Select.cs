@@ -650,7 +650,7 @@ namespace BDF2007
 
             // The same user may also be counted in a later slot by the fallback below. Ready
             // fighters are packed together by slot, with no gaps for users still choosing.
-            for (int i = 0; i < Game_Battlers.Battler.Length; i++)
+            for (int i = 0; i < Game_Battlers.Battler.Count; i++)
             {
                 //##########################################################
                 //
@@ -768,7 +768,7 @@ namespace BDF2007
 
 
 
-            for (int i = 0; i < Game_Battlers.Battler.Length; i++)
+            for (int i = 0; i < Game_Battlers.Battler.Count; i++)
             {
 
                 //##############################

@@ -18,6 +18,19 @@ namespace BDF2007
             this.Right = right_;
             this.Bottom = bottom_;
         }
+        /// <summary>Drawing code gives float edges; they are cut to whole pixels.</summary>
+        public Rect(float left_, float top_, float right_, float bottom_)
+            : this((int)left_, (int)top_, (int)right_, (int)bottom_) { }
+
+        // The SDK's drawing calls take its float Rect; code written for it hands one to an int Rect.
+        public static implicit operator Yanesdk.Draw.Rect(Rect r)
+        {
+            return new Yanesdk.Draw.Rect(r.Left, r.Top, r.Right, r.Bottom);
+        }
+        public static implicit operator Rect(Yanesdk.Draw.Rect r)
+        {
+            return new Rect(r.Left, r.Top, r.Right, r.Bottom);
+        }
         public void SetRect(int left_, int top_, int right_, int bottom_)
         {
             this.Left = left_;

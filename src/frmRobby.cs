@@ -1,0 +1,6 @@
+namespace BDF2007
+{
+    class frmRobby : System.Windows.Forms.Form
+    {
+    }
+}
