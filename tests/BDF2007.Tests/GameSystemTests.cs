@@ -1,0 +1,137 @@
+using System.IO;
+using Xunit;
+
+namespace BDF2007.Tests
+{
+    public class GameSystemTests
+    {
+        [Fact]
+        public void ClearedStageGoesOnToTheNextBattle()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            Game_Battler enemy = Game.AddEnemy();
+            BDF.Game_System.TeamCostValue[3] = 0;
+            enemy.Status_Dead = true;
+
+            Game.JudgeThroughCutin();
+
+            Assert.True(BDF.Game_System.bBattleOver);
+            Assert.Equal(2, BDF.Game_Stage.GameStageCount);
+            Assert.True(BDF.Scene_Main_Object.GoSceneBattle);
+            Assert.False(BDF.Scene_Main_Object.GoSceneResult);
+            Assert.Null(BDF.Scene_Battle_Object);
+            Assert.Single(BDF.Game_Battlers.Battler);   // the computer's fighters are gone
+        }
+
+        [Fact]
+        public void LastStageClearedGoesToTheStaffRoll()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            BDF.Game_Stage.GameStageCount = BDF.Game_Stage.LastBossStageCount;
+            Game.AddEnemy().Status_Dead = true;
+            BDF.Game_System.TeamCostValue[3] = 0;
+
+            Game.JudgeThroughCutin();
+
+            Assert.Equal(Scene_Result.scene_type.MULTI_WIN_STAFF, BDF.Scene_Main_Object.GoSeneResultType);
+            Assert.Equal(BDF.Game_Stage.BerunaruBossStageCount, BDF.Game_Stage.GameStageCount);
+        }
+
+        [Theory]
+        [InlineData((int)BDFPacket.GameStyle.SingleMode, Scene_Result.scene_type.SINGLE)]
+        [InlineData((int)BDFPacket.GameStyle.MultiMode, Scene_Result.scene_type.MULTI_LOSE)]
+        [InlineData((int)BDFPacket.GameStyle.BalloonTrip, Scene_Result.scene_type.TRIP)]
+        [InlineData((int)BDFPacket.GameStyle.Survival, Scene_Result.scene_type.SURVIVAL)]
+        public void LostGameGoesToItsResult(int style, string resultType)
+        {
+            Game.Offline((BDFPacket.GameStyle)style);
+            Game.AddEnemy();
+            BDF.Game_System.TeamCostValue[0] = 0;
+            BDF.Game_Battlers.Battler[0].Status_Dead = true;
+
+            Game.JudgeThroughCutin();
+
+            Assert.True(BDF.Game_System.bGameOver);
+            Assert.True(BDF.Scene_Main_Object.GoSceneResult);
+            Assert.Equal(resultType, BDF.Scene_Main_Object.GoSeneResultType);
+            Assert.Null(BDF.Scene_Battle_Object);
+        }
+
+        [Fact]
+        public void BattleGoesOnWhileBothSidesStand()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            Game.AddEnemy();
+
+            Game.JudgeThroughCutin();
+
+            Assert.False(BDF.Game_System.bBattleOver || BDF.Game_System.bGameOver);
+            Assert.NotNull(BDF.Scene_Battle_Object);
+        }
+
+        [Fact]
+        public void RecoveryTakesTheBattlersCostUntilTheTeamCannotPay()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            Game_Battler gb = BDF.Game_Battlers.Battler[0];
+            BDF.Game_System.TeamCostValue[0] = gb.BATTLER_COST + 10;
+            gb.Status_Dead = true;
+
+            Assert.True(BDF.Game_System.RecoveryPlayer(gb));
+            Assert.False(gb.Status_Dead);
+            Assert.Equal(10, BDF.Game_System.TeamCostValue[0]);
+
+            gb.Status_Dead = true;
+            Assert.False(BDF.Game_System.RecoveryPlayer(gb));
+            Assert.True(gb.Status_Dead);
+            Assert.Equal(10, BDF.Game_System.TeamCostValue[0]);
+        }
+
+        [Fact]
+        public void SeededInstancesDrawTheSameSequence()
+        {
+            Game_System host = new Game_System(), client = new Game_System();
+            host.ServerRandomSeed = 1234;
+            client.ServerRandomSeed = 1234;
+            for (int i = 0; i < 50; i++)
+            {
+                Assert.Equal(host.GetRandomize160(), client.GetRandomize160());
+                Assert.Equal(host.GetRandomize6000(), client.GetRandomize6000());
+            }
+            Assert.InRange(host.GetRandomize600(), 0, 599);
+        }
+
+        [Fact]
+        public void EarnedUnlocksAreReadBackInTheNextRun()
+        {
+            Game.NewWorkingFolder();
+            Game_System run1 = new Game_System();
+            Assert.False(run1.GetLuciferFlag || run1.GetKiichi || run1.GetMelvirixFlag || run1.GetBerunaruFlag);
+
+            run1.CreateFile("lucifer");
+            run1.CreateFile("BDFTrip10000over");
+            run1.WriteBossBattleResult("大森喜一", true);
+            run1.WriteBossBattleResult("ベルナール", false);
+
+            Game_System run2 = new Game_System();
+            Assert.True(run2.GetLuciferFlag);
+            Assert.True(run2.GetMelvirixFlag);
+            Assert.True(run2.GetKiichi);
+            Assert.False(run2.GetBerunaruFlag);
+        }
+
+        [Fact]
+        public void CrisisFieldLastsItsTimeThenEnds()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            Game_Battler gb = BDF.Game_Battlers.Battler[0];
+            BDF.Game_System.CrisisFieldUse(gb);
+            Assert.True(BDF.Game_System.CrisisTeamUseCheck(gb));
+
+            for (int i = 0; i < Game_System.CRISIS_FIELD_TIME; i++) BDF.Game_System.CrisisFieldCheck();
+
+            Assert.False(BDF.Game_System.isCririsFieldCheck());
+            Assert.False(BDF.Game_System.CrisisTeamUseCheck(gb));
+        }
+    }
+}
