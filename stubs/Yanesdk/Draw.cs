@@ -283,6 +283,7 @@ namespace Yanesdk.Draw
             form.ClientSize = new global::System.Drawing.Size(width, height);
             if (bpp == 32) form.FormBorderStyle = FormBorderStyle.None;
             form.Show();
+            form.Activate();
             Application.DoEvents();
         }
 
