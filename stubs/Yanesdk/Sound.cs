@@ -76,7 +76,7 @@ namespace Yanesdk.Sound
             byte[] data = FileSys.Read(defFile);
             if (data == null) return null;
             SoundLoader loader = new SoundLoader();
-            StringReader reader = new StringReader(Encoding.UTF8.GetString(data));
+            StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.UTF8);
             for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
             {
                 line = line.Trim();
