@@ -219,7 +219,7 @@ namespace BDF2007
             BDF.BDFPacket.RobbyList.Add(0, MyEntry());
             // Joins are accepted only in this mode (BDFPacket's CtoS_ROBBY_CONNECT_INFO).
             BDF.BDFPacket.Game_Mode = (int)BDFPacket.GameMode.BattleMode;
-            LockButtons();
+            LockButtons(true);
             btnStart.Enabled = true;
             lblStatus.Text = "ホスト中: ポート " + PORT + " で参加を待っています";
             ShowList();
@@ -282,7 +282,7 @@ namespace BDF2007
                 return;
             }
             BDF.BDFPacket.Send(BDF.BDFPacket.CreatePacket(BDFPacket.PacketInfo.CtoS_ROBBY_CONNECT_INFO, txtName.Text.Trim()));
-            LockButtons();
+            LockButtons(true);
             lblStatus.Text = "参加しました。ホストの開始を待っています";
             timer1.Start();
         }
@@ -306,7 +306,7 @@ namespace BDF2007
                 BDF.BDFPacket.bServerKick = false;
                 BDF.BDFPacket.RobbyList.Clear();
                 ShowList();
-                txtName.Enabled = btnSingle.Enabled = btnTrip.Enabled = btnHost.Enabled = btnJoin.Enabled = true;
+                LockButtons(false);
                 lblStatus.Text = "ホストから切断されました";
                 MessageBox.Show(lost ? "ホストとの接続が切れました。" : "ホストに参加を断られました。", "BDF2007");
                 return;
@@ -323,9 +323,9 @@ namespace BDF2007
             else ClientUpdate();
         }
 
-        private void LockButtons()
+        private void LockButtons(bool locked)
         {
-            txtName.Enabled = btnSingle.Enabled = btnTrip.Enabled = btnHost.Enabled = btnJoin.Enabled = false;
+            txtName.Enabled = btnSingle.Enabled = btnTrip.Enabled = btnHost.Enabled = btnJoin.Enabled = !locked;
         }
 
         /// <summary>Shows RobbyList; true when it changed since last shown.</summary>

@@ -166,11 +166,15 @@ namespace Yanesdk.Draw
         public void GetColor(out int r, out int g, out int b) { r = this.r; g = gr; b = this.b; }
         public void SetLineWidth(int width) { lineWidth = width; }
 
+        global::System.Drawing.Font textFont;
+
+        /// <summary>Called every frame for the overlays: the font is made again only when the size changes.</summary>
         public void DrawString(string text, int x, int y, int size)
         {
-            using (global::System.Drawing.Font f = new global::System.Drawing.Font(FontFamily.GenericMonospace, size, GraphicsUnit.Pixel))
+            if (textFont == null || textFont.Size != size)
+                textFont = new global::System.Drawing.Font(FontFamily.GenericMonospace, size, GraphicsUnit.Pixel);
             using (Brush brush = new SolidBrush(Color.FromArgb(a, r, gr, b)))
-                g.DrawString(text, f, brush, x + OffX, y + OffY);
+                g.DrawString(text, textFont, brush, x + OffX, y + OffY);
         }
 
         /// <summary>A copy of the frame as it stands.</summary>
