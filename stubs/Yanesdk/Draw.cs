@@ -227,19 +227,22 @@ namespace Yanesdk.Draw
 
         void DrawRotated(ITexture src, Rect srcRect, float x, float y, int rad, float rate, float baseX, float baseY)
         {
-            GraphicsState state = g.Save();
-            g.TranslateTransform(x + OffX, y + OffY);
-            g.RotateTransform(rad);
-            g.ScaleTransform(rate, rate);
-            Draw(src, srcRect, new RectangleF(-baseX, -baseY, srcRect.Right - srcRect.Left, srcRect.Bottom - srcRect.Top));
-            g.Restore(state);
+            // The corners are turned here: Mono's DrawImage onto points leaves out the world transform.
+            using (Matrix m = new Matrix())
+            {
+                m.Translate(x + OffX, y + OffY);
+                m.Rotate(rad);
+                m.Scale(rate, rate);
+                Draw(src, srcRect, new RectangleF(-baseX, -baseY, srcRect.Right - srcRect.Left, srcRect.Bottom - srcRect.Top), m);
+            }
         }
 
-        void Draw(ITexture src, Rect s, RectangleF dst)
+        void Draw(ITexture src, Rect s, RectangleF dst, Matrix turn = null)
         {
             Bitmap bmp = ((GlTexture)src).bitmap;
             if (bmp == null || dst.Width == 0 || dst.Height == 0 || a == 0) return;
             PointF[] corners = { dst.Location, new PointF(dst.Right, dst.Top), new PointF(dst.Left, dst.Bottom) };
+            if (turn != null) turn.TransformPoints(corners);
             RectangleF from = new RectangleF(s.Left, s.Top, s.Right - s.Left, s.Bottom - s.Top);
             if (r == 255 && gr == 255 && b == 255 && a == 255)
             {
