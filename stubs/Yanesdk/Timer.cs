@@ -19,14 +19,16 @@ namespace Yanesdk.Timer
 
         double FrameMs { get { return 1000.0 / Fps; } }
 
-        /// <summary>True while the loop runs more than a frame behind its schedule.</summary>
-        public bool ToBeSkip { get { return clock.Elapsed.TotalMilliseconds > next + FrameMs; } }
+        bool skipping;
 
-        /// <summary>Sleeps to the next frame's time; a skipped frame does not sleep.</summary>
+        /// <summary>True while the loop runs more than a frame behind its schedule: the loop then skips its frame.</summary>
+        public bool ToBeSkip { get { skipping = clock.Elapsed.TotalMilliseconds > next + FrameMs; return skipping; } }
+
+        /// <summary>Sleeps to the next frame's time; a skipped frame does not sleep, nor count in RealFpsInt.</summary>
         public void WaitFrame()
         {
             double now = clock.Elapsed.TotalMilliseconds;
-            if (!ToBeSkip) framesThisSecond++;
+            if (!skipping) framesThisSecond++;
             if (now - secondStart >= 1000)
             {
                 RealFpsInt = (int)(framesThisSecond * 1000 / (now - secondStart));
