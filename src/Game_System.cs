@@ -260,10 +260,12 @@ namespace BDF2007
                 case (int)BDFPacket.GameStyle.DeathMatch: resultType = Scene_Result.scene_type.DEATHMACH; break;
             }
 
+            // The computer's fighters leave with the battle: the result screen waits for every
+            // user left to be ready, and select builds a battler for each.
+            BDF.Game_Stage.RemoveAIUser();
             if (resultType == null)
             {
                 // 次のステージへ
-                BDF.Game_Stage.RemoveAIUser();
                 for (int i = 0; i < BDF.Game_Users.User.Count; i++)
                 {
                     if (!BDF.Game_Users.User[i].ConnectionOut)

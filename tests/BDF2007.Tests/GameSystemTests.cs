@@ -55,6 +55,7 @@ namespace BDF2007.Tests
             Assert.True(BDF.Scene_Main_Object.GoSceneResult);
             Assert.Equal(resultType, BDF.Scene_Main_Object.GoSeneResultType);
             Assert.Null(BDF.Scene_Battle_Object);
+            Assert.Equal(1, BDF.Game_Users.GetUsersCount());   // the result waits for the players alone
         }
 
         [Fact]
