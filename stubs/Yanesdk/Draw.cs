@@ -193,7 +193,7 @@ namespace Yanesdk.Draw
 
         public void Blt(ITexture src, int x, int y)
         {
-            Bitmap bmp = ((GlTexture)src).bitmap;
+            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
             if (bmp != null) Blt(src, x, y, new Rect(0, 0, bmp.Width, bmp.Height));
         }
 
@@ -213,7 +213,7 @@ namespace Yanesdk.Draw
         /// </summary>
         public void BltRotate(ITexture src, int x, int y, int rad, float rate, int bltMode)
         {
-            Bitmap bmp = ((GlTexture)src).bitmap;
+            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
             if (bmp == null) return;
             float baseX = bmp.Width * (bltMode % 3) / 2f, baseY = bmp.Height * (bltMode / 3) / 2f;
             DrawRotated(src, new Rect(0, 0, bmp.Width, bmp.Height), x, y, rad, rate, baseX, baseY);
@@ -239,7 +239,7 @@ namespace Yanesdk.Draw
 
         void Draw(ITexture src, Rect s, RectangleF dst, Matrix turn = null)
         {
-            Bitmap bmp = ((GlTexture)src).bitmap;
+            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
             if (bmp == null || dst.Width == 0 || dst.Height == 0 || a == 0) return;
             PointF[] corners = { dst.Location, new PointF(dst.Right, dst.Top), new PointF(dst.Left, dst.Bottom) };
             if (turn != null) turn.TransformPoints(corners);
