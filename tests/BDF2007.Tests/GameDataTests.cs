@@ -43,5 +43,23 @@ namespace BDF2007.Tests
 
             Assert.Equal(0.48f, Yanesdk.Sound.Sound.MasterVolume, 3);
         }
+
+        /// <summary>Each battle's start adds to the records in the working folder; nothing is overwritten.</summary>
+        [Fact]
+        public void EachBattleIsAddedToTheRecords()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            BDF.Game_Users.User[0]._ChooseBattlerNumber = 7;
+            for (int battle = 0; battle < 2; battle++)
+            {
+                BDF.Game_System.ChoseCharacter(BDF.Game_Users.User[0].ChooseBattlerNumber);
+                BDF.Game_System.WritePlayInfomation();
+                BDF.Game_System.SavePacket("S:S2300");
+            }
+
+            Assert.Equal(2, File.ReadAllLines("chosecharacter.txt").Length);
+            Assert.All(File.ReadAllLines("playinfo.txt"), line => Assert.EndsWith(",style=0,stage=1,Tester:7", line));
+            Assert.Equal(2, File.ReadAllLines("packet.log").Length);
+        }
     }
 }
