@@ -51,6 +51,7 @@ namespace BDF2007.Tests
             if (BDF.Game_Screen == null) BDF.Game_Screen = new Game_Screen();
             BDF.Game_Screen.Initialize();
             BDF.Game_Sound = new Game_Sound();
+            BDF.Game_Player = new Game_Player();
             BDF.Game_Map = new Game_Map();
             BDF.Game_Stage = new Game_Stage(1);
             BDF.Scene_Main_Object = (Scene_Main)FormatterServices.GetUninitializedObject(typeof(Scene_Main));

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace BDF2007.Tests
@@ -35,6 +36,18 @@ namespace BDF2007.Tests
 
             Assert.Equal(Scene_Result.scene_type.MULTI_WIN_STAFF, BDF.Scene_Main_Object.GoSeneResultType);
             Assert.Equal(BDF.Game_Stage.BerunaruBossStageCount, BDF.Game_Stage.GameStageCount);
+
+            // The staff roll, at its frame 7300, writes the records that unlock Lucifer.
+            BDF.Scene_Result_Object = new Scene_Result(BDF.Scene_Main_Object.GoSeneResultType);
+            Sprite_Result roll = (Sprite_Result)typeof(Scene_Result).GetField("Sprite_Result", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BDF.Scene_Result_Object);
+            roll.EffectCount = 151;
+            roll.StaffRollCount = 7300;
+            roll.update();
+            BDF.Scene_Result_Object = null;
+
+            Assert.True(new Game_System().GetLuciferFlag);
+            Assert.Contains("ルシファー,True", File.ReadAllText("bossbattle.txt"));
+            Assert.StartsWith("Tester,", File.ReadAllText("bdfsoldier.txt"));
         }
 
         [Theory]
