@@ -115,6 +115,21 @@ namespace BDF2007.Tests
             Assert.InRange(host.GetRandomize600(), 0, 599);
         }
 
+        /// <summary>A balloon trip scored over 10000, bonus included, is recorded and unlocks the variant at the next start.</summary>
+        [Fact]
+        public void TripOver10000IsRecordedForTheNextStart()
+        {
+            Game.Offline(BDFPacket.GameStyle.BalloonTrip);
+            BDF.Game_System.GameScore = 8500;
+            BDF.Game_System.GameBonusScore = 1500;
+            new Scene_Result(Scene_Result.scene_type.TRIP);
+            Assert.False(new Game_System().GetMelvirixFlag);
+
+            BDF.Game_System.GameScore = 8501;
+            new Scene_Result(Scene_Result.scene_type.TRIP);
+            Assert.True(new Game_System().GetMelvirixFlag);
+        }
+
         [Fact]
         public void EarnedUnlocksAreReadBackInTheNextRun()
         {
@@ -123,13 +138,11 @@ namespace BDF2007.Tests
             Assert.False(run1.GetLuciferFlag || run1.GetKiichi || run1.GetMelvirixFlag || run1.GetBerunaruFlag);
 
             run1.CreateFile("lucifer");
-            run1.CreateFile("BDFTrip10000over");
             run1.WriteBossBattleResult("大森喜一", true);
             run1.WriteBossBattleResult("ベルナール", false);
 
             Game_System run2 = new Game_System();
             Assert.True(run2.GetLuciferFlag);
-            Assert.True(run2.GetMelvirixFlag);
             Assert.True(run2.GetKiichi);
             Assert.False(run2.GetBerunaruFlag);
         }
