@@ -457,11 +457,12 @@ namespace BDF2007
         {
             string digits = Math.Abs(value).ToString();
             int w = (int)(COUNT_WIDTH * rate);
+            GlTexture count = BDF.Game_Cache.ReadCache(CountPictuer, true);
             for (int i = 0; i < digits.Length; i++)
             {
                 int d = digits[i] - '0';
                 Rect rc = new Rect(d * COUNT_WIDTH, (int)type * COUNT_HEIGHT, (d + 1) * COUNT_WIDTH, ((int)type + 1) * COUNT_HEIGHT);
-                BDF.Game_Screen.Screen.Blt(BDF.Game_Cache.ReadCache(CountPictuer, true), x + i * w, y, rc,
+                BDF.Game_Screen.Screen.Blt(count, x + i * w, y, rc,
                     new Yanesdk.Draw.Size(COUNT_WIDTH * rate, COUNT_HEIGHT * rate));
             }
         }

@@ -191,9 +191,12 @@ namespace Yanesdk.Draw
         float OffX { get { return drawContext.OffsetX * Width; } }
         float OffY { get { return drawContext.OffsetY * Width; } }
 
+        /// <summary>The texture's picture; no texture, or an empty one, draws nothing.</summary>
+        static Bitmap BitmapOf(ITexture src) { return src == null ? null : ((GlTexture)src).bitmap; }
+
         public void Blt(ITexture src, int x, int y)
         {
-            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
+            Bitmap bmp = BitmapOf(src);
             if (bmp != null) Blt(src, x, y, new Rect(0, 0, bmp.Width, bmp.Height));
         }
 
@@ -213,7 +216,7 @@ namespace Yanesdk.Draw
         /// </summary>
         public void BltRotate(ITexture src, int x, int y, int rad, float rate, int bltMode)
         {
-            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
+            Bitmap bmp = BitmapOf(src);
             if (bmp == null) return;
             float baseX = bmp.Width * (bltMode % 3) / 2f, baseY = bmp.Height * (bltMode / 3) / 2f;
             DrawRotated(src, new Rect(0, 0, bmp.Width, bmp.Height), x, y, rad, rate, baseX, baseY);
@@ -239,7 +242,7 @@ namespace Yanesdk.Draw
 
         void Draw(ITexture src, Rect s, RectangleF dst, Matrix turn = null)
         {
-            Bitmap bmp = src == null ? null : ((GlTexture)src).bitmap;   // no texture draws nothing
+            Bitmap bmp = BitmapOf(src);
             if (bmp == null || dst.Width == 0 || dst.Height == 0 || a == 0) return;
             PointF[] corners = { dst.Location, new PointF(dst.Right, dst.Top), new PointF(dst.Left, dst.Bottom) };
             if (turn != null) turn.TransformPoints(corners);
