@@ -41,6 +41,18 @@ namespace BDF2007
 
         }
 
+        /// <summary>
+        /// The TCP peer's address, kept from the first time it is read, as .NET Framework's socket
+        /// keeps it: Mono asks the socket each time, and a closed connection has none.
+        /// </summary>
+        private Dictionary<TcpClient, EndPoint> remoteEndPoints = new Dictionary<TcpClient, EndPoint>();
+
+        private EndPoint RemoteEndPoint(TcpClient client)
+        {
+            if (!remoteEndPoints.ContainsKey(client)) remoteEndPoints[client] = client.Client.RemoteEndPoint;
+            return remoteEndPoints[client];
+        }
+
         #region 通信確率処理
 
         //*****  UDP用の通信確率システム  *****
@@ -53,7 +65,7 @@ namespace BDF2007
         {
             // Reuses the TCP peer's address but switches to the UDP master port; this changes the
             // endpoint object taken from the TCP socket.
-            IPEndPoint remoteEP = (IPEndPoint)client.Client.RemoteEndPoint;
+            IPEndPoint remoteEP = (IPEndPoint)RemoteEndPoint(client);
             remoteEP.Port = MASTER_PORT;
             byte[] sendBytes = enc.GetBytes(this.SERVER_SEND_MESSAGE);
             udpclient.Send(sendBytes, sendBytes.Length, remoteEP);
@@ -108,7 +120,7 @@ namespace BDF2007
             //データを受信できるまで待つ
             int receiveWaitCounter = 0;
             byte[] rcvBytes = null;
-            IPEndPoint waitClientEP = (IPEndPoint)client.Client.RemoteEndPoint;
+            IPEndPoint waitClientEP = (IPEndPoint)RemoteEndPoint(client);
             waitClientEP.Port = MASTER_PORT;
             // Receiver side: waits up to about 8 seconds for the probe and answers it with the
             // ack.
@@ -154,7 +166,7 @@ namespace BDF2007
         /// </summary>
 		public long SendSync(TcpClient client,string sendStr)
 		{
-            IPEndPoint waitClientEP = (IPEndPoint)client.Client.RemoteEndPoint;
+            IPEndPoint waitClientEP = (IPEndPoint)RemoteEndPoint(client);
             waitClientEP.Port = MASTER_PORT;
 			//送信情報のbyte配列化
             byte[] buff = enc.GetBytes(sendStr);
@@ -185,7 +197,7 @@ namespace BDF2007
             {
                 //受信開始時間
                 DateTime readSyncTime = System.DateTime.Now;
-                IPEndPoint waitClientEP = (IPEndPoint)client.Client.RemoteEndPoint;
+                IPEndPoint waitClientEP = (IPEndPoint)RemoteEndPoint(client);
                 waitClientEP.Port = MASTER_PORT;
 
                 try

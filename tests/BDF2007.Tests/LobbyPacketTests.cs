@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.Serialization;
 using Xunit;
 
@@ -120,6 +122,27 @@ namespace BDF2007.Tests
             Assert.True(BDF.Game_Battlers.Battler[1].Status_Dead);
             Assert.True(BDF.Game_Users.User[1].ConnectionOut);
             Assert.Equal(ends, BDF.BDFPacket.chkDisableGameContinue());
+        }
+
+        /// <summary>The host's sync to a client whose connection has closed is still sent to the address it had.</summary>
+        [Fact]
+        public void SyncToAClientWhoseConnectionClosedDoesNotThrow()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            TcpClient client = new TcpClient();
+            client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            TcpClient host = listener.AcceptTcpClient();
+            listener.Stop();
+            BDF.BDFPacket.network_udp.SendSync(host, "keys");
+
+            client.LingerState = new LingerOption(true, 0);   // the client is gone at once
+            client.Close();
+            System.Threading.Thread.Sleep(100);
+
+            BDF.BDFPacket.network_udp.SendSync(host, "keys");
+            host.Close();
         }
 
         static void TwoPlayers(BDFPacket.GameStyle style)
