@@ -530,7 +530,7 @@ namespace BDF2007
 					chrAttackRect = new yaneSharp.Rect( 0, 0, 0, 0 );
 					c = GAnim.Counter[10];
 					chrBaseRect = new yaneSharp.Rect( 128, 192 - direction * 64, 192, 256 - direction * 64 );
-					// Frame 0 rearms the rifle. After a 30-frame aim, pressing K_5 fires one shot
+					// Frame 0 rearms the rifle. After a 30-frame aim, pressing slot 5 (flight) fires one shot
 					// and jumps the counter to 280, so the special ends about 20 frames later.
 					// Without a press it runs on to 300.
 					if ( c == 0 ) bDragunov = false;

@@ -407,7 +407,6 @@ namespace BDF2007
             if (any && !bClockUpField)
             {
                 BDF.Game_Screen.CutinStart(Game_Screen.CUTIN_TYPE.CLOCK_UP, -1);
-                BDF.Game_Sound.PlaySE(Game_Sound.SE.CLOCK_UP);
             }
             if (!any && bClockUpField)
             {
@@ -446,7 +445,6 @@ namespace BDF2007
         /// <summary>A line for the team's message list, drawn with the screen's font.</summary>
         public void SetTeamMessage(int teamId, string message)
         {
-            if (teamId < 0 || teamId > 3 || BDF.Game_Screen == null) return;
             GlTexture tex = new GlTexture();
             tex.SetSurface(BDF.Game_Screen.font24.DrawBlendedUnicode(message));
             TEAM_MESSAGE[teamId].AddLast(tex);
@@ -472,7 +470,7 @@ namespace BDF2007
         {
             if (gb.USER.Surface_Name == null) return;
             BDF.Game_Screen.Screen.SetColor(color.R, color.G, color.B, color.A);
-            BDF.Game_Screen.Screen.BltRotate(gb.USER.Surface_Name, x, y, 0, rate, 0);
+            BDF.Game_Screen.Screen.BltRotate(gb.USER.Surface_Name, x, y, 0, rate, 1);
             BDF.Game_Screen.Screen.SetColor(255);
         }
 

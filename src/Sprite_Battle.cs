@@ -15,8 +15,8 @@ namespace BDF2007
         /// <summary>Object numbers of Oyaji's effects, as Game_Object's switch knows them.</summary>
         public enum Battle_Object_Number
         {
-            EFFECT_WINDHIT = 43, EFFECT_BROWNBOM = 44, EFFECT_WINDPUNCH = 45, EFFECT_NUKENOMIKO = 46,
-            EFFECT_HYPERNUKENOMIKO = 46, EFFECT_BROOM = 112, EFFECT_EXSTASY = 113,
+            EFFECT_WINDPUNCH = 43, EFFECT_BROWNBOM = 44, EFFECT_BROOM = 45, EFFECT_NUKENOMIKO = 46,
+            EFFECT_EXSTASY = 112, EFFECT_WINDHIT = 113, EFFECT_HYPERNUKENOMIKO = 114,
         }
         int NextUserCount = 0;
         int DrawPoint_X;

@@ -129,7 +129,7 @@ namespace BDF2007
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "frmRobby";
-            this.Text = "BalloonDeFight'2007 ロビー";
+            this.Text = "ロビー";
             this.ResumeLayout(false);
         }
 

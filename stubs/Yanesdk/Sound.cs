@@ -12,12 +12,10 @@ namespace Yanesdk.Sound
         public static float MasterVolume { get; set; }
         static Sound() { MasterVolume = 1.0f; }
 
-        public string FileName { get; private set; }
         /// <summary>-1 repeats, 0 plays once.</summary>
         public int Loop { get; set; }
         internal bool playing;
 
-        public Sound(string fileName) { FileName = fileName; }
         public bool IsPlaying() { return playing; }
     }
 
@@ -82,7 +80,7 @@ namespace Yanesdk.Sound
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 string[] f = line.Split(new[] { ',' }, 2);
-                loader.Add(int.Parse(f[0]), new Sound(f.Length > 1 ? f[1].Trim() : ""));
+                loader.Add(int.Parse(f[0]), new Sound());
             }
             return loader;
         }

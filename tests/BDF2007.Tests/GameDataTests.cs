@@ -14,7 +14,7 @@ namespace BDF2007.Tests
             using (ZipFile zip = new ZipFile())
             {
                 zip.Password = "<ARCHIVE_PASSWORD>";
-                zip.AddEntry("BGM.txt", "0,dat/jam/skill.ogg\n1,dat/jam/future.ogg\n");
+                zip.AddEntry("BGM.txt", "0,dat/jam/skill.ogg\n5,dat/jam/future.ogg\n");
                 zip.Save("dat/jam.dat");
             }
             Directory.Delete("dat/jam", true);
@@ -27,7 +27,8 @@ namespace BDF2007.Tests
             Game_Sound sound = new Game_Sound();
 
             Assert.True(sound.bJAMProject);
-            Assert.Equal("dat/jam/future.ogg", sound.BGML2.GetSound(1).FileName);
+            sound.PlayBGM2(105, true);   // entry 5, which only the archive's table holds
+            Assert.True(sound.BGML2.GetSound(5).IsPlaying());
         }
 
         [Fact]
