@@ -35,14 +35,21 @@ namespace BDF2007.Tests
             return dir;
         }
 
-        /// <summary>An offline game of the style, one user, up to the battle's globals.</summary>
-        public static void Offline(BDFPacket.GameStyle style)
+        /// <summary>A fresh working folder and the globals that Program.Main builds.</summary>
+        public static void Start()
         {
             NewWorkingFolder();
             BDF.Game_System = new Game_System();
             BDF.Game_Battlers = new Game_Battlers();
             BDF.Game_Users = new Game_Users();
-            if (BDF.BDFPacket == null) BDF.BDFPacket = new BDFPacket();
+            if (BDF.BDFPacket == null) BDF.BDFPacket = new BDFPacket();   // it holds UDP 5974 for the whole run
+            BDF.Debug = new Debug();
+        }
+
+        /// <summary>An offline game of the style, one user, up to the battle's globals.</summary>
+        public static void Offline(BDFPacket.GameStyle style)
+        {
+            Start();
             BDF.BDFPacket.Game_Style = (int)style;
             BDF.Game_Users.User.Add(new Game_User("Tester", 0, false, false, false));
             BDF.Game_Users.MY_ID = 0;

@@ -102,15 +102,10 @@ namespace BDF2007.Tests
         /// <summary>The globals as Program.Main builds them, and the lobby with a name typed in.</summary>
         static frmRobby NewLobby(string name)
         {
-            Game.NewWorkingFolder();
-            BDF.Game_System = new Game_System();
-            BDF.Game_Battlers = new Game_Battlers();
-            BDF.Game_Users = new Game_Users();
-            if (BDF.BDFPacket == null) BDF.BDFPacket = new BDFPacket();
+            Game.Start();
             BDF.BDFPacket.Game_Style = 0;
             BDF.BDFPacket.Game_Mode = 0;
             BDF.BDFPacket.RobbyList.Clear();
-            BDF.Debug = new Debug();
             BDF.Scene_Battle_Object = null;
             frmRobby lobby = new frmRobby();
             Field<TextBox>(lobby, "txtName").Text = name;
