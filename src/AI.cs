@@ -212,7 +212,7 @@ namespace BDF2007
             if (GetABS_Y() < 256)
                 if (TargetBattler.X < 128 || TargetBattler.X > BDF.Game_Map.Width - 128)
                 {
-                    if (TargetBattler.X < MyBattler.X)
+                    if (TargetBattler.X > MyBattler.X)
                     {
                         KeyRIGHT = true;
                         KeyLEFT = false;
