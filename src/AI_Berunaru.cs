@@ -107,7 +107,7 @@ namespace BDF2007
 					if (gb.Status_Dead == false && this.MyBattler.USER.TeamID != gb.USER.TeamID)
 					{
 						//自キャラより相手キャラクターの位置が下にある場合
-						if (gb.Y < this.MyBattler.Y)
+						if (gb.Y > this.MyBattler.Y)
 						{
 							//自キャラより左にいる場合
 							if (gb.X < this.MyBattler.X)
@@ -195,8 +195,8 @@ namespace BDF2007
 					if (gb.Status_Dead == false && this.MyBattler.USER.TeamID != gb.USER.TeamID)
 					{
 						//側面に敵がいる
-						if (gb.X < this.MyBattler.X - (CHIP_SIZE * 8) ||
-							gb.X > this.MyBattler.X + (CHIP_SIZE * 8))
+						if (gb.X > this.MyBattler.X - (CHIP_SIZE * 8) &&
+							gb.X < this.MyBattler.X + (CHIP_SIZE * 8))
 						{
 							//同じ高さに敵がいる
 							if (gb.Y > this.MyBattler.Y - (CHIP_SIZE * 4) &&
