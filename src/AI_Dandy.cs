@@ -286,7 +286,6 @@ namespace BDF2007
                 if (!TargetBattler.Status_Dead & !TargetBattler.Status_DeadFlight)
                 {
                     this.Key2 = true;
-                    return;
                 }
             }//モンゼツ判定
             
@@ -365,6 +364,7 @@ namespace BDF2007
                 {
                     this.KeyLEFT = true;
                 }
+                this.Key2 = false;
                 this.Key3 = true;
                 return;
             }
