@@ -162,9 +162,6 @@ internal class AI_Napo: Game_AIBase
 	                }
                 }
 
-                // Unconditional reset: whatever the checks above chose, this pattern always hands
-                // control back to pattern 0 on the same frame, so 1 and 3 set here never survive.
-                TemplateActionPattern = 0;
                 break;
 
                 case 3:
