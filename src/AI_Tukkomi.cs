@@ -84,9 +84,6 @@ namespace BDF2007
                             }
                         }
                     }
-                    // Unconditional reset: whatever case 2 chose above is overwritten, so each
-                    // tick in pattern 2 ends with the next tick starting from pattern 0.
-                    TemplateActionPattern = 0;
                     break;
 
                 //パターン３ 下方でターゲットとの横位置を調整 目標の上方でエンド 目標の下方になったら戻る
