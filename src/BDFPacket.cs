@@ -642,12 +642,12 @@ namespace BDF2007
                                     }
                                     else
                                     {
-                                        Send(CreatePacket(PacketInfo.StoC_ROBBY_OUT, "Protocol Error!! Server is " + 16 + " Client is" + split[1]));
+                                        Send(handle, CreatePacket(PacketInfo.StoC_ROBBY_OUT, "Protocol Error!! Server is " + 16 + " Client is" + split[1]));
                                     }
                                 }
                                 else
                                 {
-                                    Send(CreatePacket(PacketInfo.StoC_ROBBY_OUT, "Server is PlayingGame!!"));
+                                    Send(handle, CreatePacket(PacketInfo.StoC_ROBBY_OUT, "Server is PlayingGame!!"));
                                 }
                                 break;
                             case PacketInfo.StoC_ROBBY_OUT:
@@ -1376,7 +1376,7 @@ namespace BDF2007
             if (bServerMode)
             {
                 int debugcount = 0;
-                while ((SyncUserCount != cntHandlesList.Count && !SyncOut) || debugcount < 1000)
+                while (SyncUserCount != cntHandlesList.Count && !SyncOut && debugcount < 1000)
                 {
                     GetPacketData();
                     System.Threading.Thread.Sleep(16);
