@@ -145,6 +145,8 @@ namespace BDF2007
                         }
                         else
                         {
+                            network.Disconnect(ServerHandle);
+                            bClientMode = false;
                             return BDFResult.UDP_PORT_CLOSE;
                         }
                         
@@ -224,6 +226,7 @@ namespace BDF2007
                     network.Disconnect(ServerHandle);
                     network.Dispose();
                     network_udp.Dispose();
+                    network_udp = new SkyNetUDP();
                     bClientMode = false;
                 }
                 // In client mode or with no session at all, a new network object is made so a
