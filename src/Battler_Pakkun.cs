@@ -439,7 +439,7 @@ namespace BDF2007
                             //ダメージ作成
                             if (crash_gb.GetDamage(gameObject,  //ダメージ作成（オブジェクト)
                                 120, 5, 10, crash_gb.X, crash_gb.Y,
-                                vx, vx))
+                                vx, crash_gb.VectorY))
                             {
                                 crash_gb.SetDeathFlight(
                                     crash_gb.PLAYER_NAME + " が " + PLAYER_NAME + " のパックンイレイザーガンが炸裂し死亡"
