@@ -542,7 +542,7 @@ namespace BDF2007
                         else
                         {
                             VectorX = -5;
-                            off = chrTouchRect.Right - 128;
+                            off = chrTouchRect.Right + 64;
                         }
 
                         VectorY += 5;
