@@ -63,16 +63,15 @@ namespace BDF2007 {
 
 		#region override public bool canSpecial(int special_number)
 		/// <summary>
-		/// The gauge is deducted as soon as it covers the cost, before any other check, so the cost
-		/// is paid even on the branch that returns false.
+		/// The gauge is deducted only when the special is allowed, so nothing is paid on the
+		/// branch that returns false.
 		/// </summary>
 		public override bool canSpecial(int special_number) {
 
 			if(MonzetuGage >= SPECIAL_COST[ special_number ]) {
 
-				MonzetuGageLevelDown( SPECIAL_COST[ special_number ] );
-
 				if(special_number != 4) {
+					MonzetuGageLevelDown( SPECIAL_COST[ special_number ] );
 					if(SPECIAL_COST[ special_number ]>100) {
 						BDF.Game_Screen.CutinStart( Game_Screen.CUTIN_TYPE.SPECIAL , PLAYER_ID );
 					}
@@ -84,6 +83,7 @@ namespace BDF2007 {
 					// the same slot.
 					if(GAnim.Counter[ 11 ] == 0) {
 						if(SPECIAL_COST[ special_number ]>100) {
+							MonzetuGageLevelDown( SPECIAL_COST[ special_number ] );
 							BDF.Game_Screen.CutinStart( Game_Screen.CUTIN_TYPE.SPECIAL , PLAYER_ID );
 							return true;
 						}
@@ -152,6 +152,7 @@ namespace BDF2007 {
 		{
 			bool bDeathReturn = false;
 			if(bBossFlag) {
+				if(Status_DeadFlight) { return false; }
 				GBalloon.BalloonCount = 4;
 				// Object hits count less against a boss. Example: 60 / 1.25 gives 48. The display
 				// value is half the damage and the invincibility is 50 ticks.
