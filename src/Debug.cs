@@ -112,7 +112,10 @@ namespace BDF2007
                     Graphics g = DebugingLineForm.pictureBox1.CreateGraphics();
                     g.Clear(Color.White);
                     // Outlines a fixed 640x480 frame as the view bounds.
-                    g.DrawRectangle(new Pen(Color.Black, 1), 0, 0, 640, 480);
+                    Pen pen = new Pen(Color.Black, 1);
+                    g.DrawRectangle(pen, 0, 0, 640, 480);
+                    pen.Dispose();
+                    g.Dispose();
                 }
             }
         }
@@ -125,8 +128,10 @@ namespace BDF2007
                 {
                     Graphics g = DebugingLineForm.pictureBox1.CreateGraphics(); 
                     g.DrawRectangle(p, rc1.Left, rc1.Top, rc1.Width, rc1.Height);
+                    g.Dispose();
                     g = DebugingLineForm.pictureBox1.CreateGraphics(); 
                     g.Dispose();
+                    p.Dispose();
                 }
             }
         }
