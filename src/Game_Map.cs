@@ -1614,7 +1614,8 @@ class Game_Map {
 
     private void ObjectLifeLimit() {
         int Count = 0;
-        foreach (Game_Object obj in BDF.Game_Map.map_objcts) {
+        while (Count < BDF.Game_Map.map_objcts.Count) {
+            Game_Object obj = BDF.Game_Map.map_objcts[Count];
             // Objects with LifeTime 0 or less never age; they are removed only when bDead is set.
             // An object with LifeTime 5 is removed on the pass where LifeTimeCount reaches 6,
             // after living six counted passes.
@@ -1630,14 +1631,10 @@ class Game_Map {
                         }
                     }
 
-                    // Removal by index is valid only because Count tracks the foreach position
-                    // exactly and the loop is left right after; removing inside a foreach would
-                    // otherwise invalidate the enumerator. The recursive call restarts the scan
-                    // from index 0, so each expired object costs one full pass and a frame with
-                    // many expiries walks the list repeatedly.
+                    // Removal by index keeps Count in place, so the next object shifts into this
+                    // slot and the scan goes on without aging earlier objects again.
                     BDF.Game_Map.map_objcts.RemoveAt(Count);
-                    ObjectLifeLimit();
-                    break;
+                    continue;
                 }else
                     obj.LifeTimeCount++;
             }
