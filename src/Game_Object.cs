@@ -4655,7 +4655,7 @@ namespace BDF2007
                 case 61://弓原引退
 
                     // Fades as the object ages, ObjectCount * 5 per tick.
-                    alpha = -ObjectCount * 5;
+                    alpha = 255 - ObjectCount * 5;
                     break;
 
                 case 10:
@@ -4901,6 +4901,7 @@ namespace BDF2007
                         if (objectNumber == 47) this.objBaseRect = _objBaseRect[this.LaserDirection];
                         BDF.Game_Sound.PlaySE(Game_Sound.SE.DRAGOONATK);
                         int kakudo = GetDragoonKakudo(this.DragoonTargetX, this.DragoonTargetY);
+                        Rect droneBaseRect = this.objBaseRect;
 
                         // Eight 40/50-degree sectors. The laser box is 1000 px long in that
                         // direction and 5 px thick on the straight axes. Diagonals use a 1000x1000
@@ -5011,6 +5012,8 @@ namespace BDF2007
 
                         this.VectorX = 0;
                         this.VectorY = 0;
+
+                        if (objectNumber != 47) this.objBaseRect = droneBaseRect;
 
                         this.DragoonType++;
                         if (DragoonType == 4) DragoonType = 0;
