@@ -345,7 +345,7 @@ namespace BDF2007
                                     if (gb1.AI.AI_MODE & gb2.AI.AI_MODE
                                         && gb1.USER.TeamID == gb2.USER.TeamID)
                                     {
-                                        break;
+                                        continue;
                                     }
                                     // The loop runs at most twice: a body pass when the pair is
                                     // new, then a balloon pass. The flag flips at the bottom so
