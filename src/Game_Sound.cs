@@ -209,6 +209,7 @@ namespace BDF2007
             else
               BGML.GetSound(bgm_no).Loop = 0;
             BGML.StopBGMFade(50);
+            BGML2.StopBGM();
             BGML.PlayBGM(bgm_no);
         }
 
@@ -235,6 +236,7 @@ namespace BDF2007
         public void StopBGM()
         {
             BGML.StopBGM();
+            BGML2.StopBGM();
         }
         /// <summary>
         /// Unlike the int overload, this stops the current track at once with no fade before
@@ -247,6 +249,7 @@ namespace BDF2007
             else
                 BGML.GetSound((int)bgm).Loop = 0;
             BGML.StopBGM();
+            BGML2.StopBGM();
             BGML.PlayBGM((int)bgm);
         }
 
