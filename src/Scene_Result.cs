@@ -165,10 +165,10 @@ namespace BDF2007
             //↑キー
             if (BDF.Game_Input.PlayerKey.IsPress(GameKey.UP))
             {
-                // Each UP press-frame scrolls 1% of MAX_ScrollY and clamps at 0.
-                if (Sprite_Result.ScrollY - Sprite_Result.MAX_ScrollY / 100 > 0)
+                // Each UP press-frame scrolls 1% of MAX_ScrollY (at least one pixel) and clamps at 0.
+                if (Sprite_Result.ScrollY - Math.Max(1, Sprite_Result.MAX_ScrollY / 100) > 0)
                 {
-                    Sprite_Result.ScrollY -= Sprite_Result.MAX_ScrollY / 100;
+                    Sprite_Result.ScrollY -= Math.Max(1, Sprite_Result.MAX_ScrollY / 100);
                 }
                 else
                 {
@@ -186,9 +186,9 @@ namespace BDF2007
             //↓キー
             if (BDF.Game_Input.PlayerKey.IsPress(GameKey.DOWN))
             {
-                if (Sprite_Result.MAX_ScrollY > Sprite_Result.ScrollY + Sprite_Result.MAX_ScrollY / 100)
+                if (Sprite_Result.MAX_ScrollY > Sprite_Result.ScrollY + Math.Max(1, Sprite_Result.MAX_ScrollY / 100))
                 {
-                    Sprite_Result.ScrollY += Sprite_Result.MAX_ScrollY / 100;
+                    Sprite_Result.ScrollY += Math.Max(1, Sprite_Result.MAX_ScrollY / 100);
                 }
                 else
                 {
