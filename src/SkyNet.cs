@@ -160,13 +160,10 @@ namespace BDF2007
         public LinkedList<String> GetIPAddressList()
         {
             LinkedList<String> ipAddrList = new LinkedList<String>();
-            for (int i = 0; i < _clientMasterInfoMap.Count; i++)
+            foreach (long handle in _clientMasterInfoMap.Keys)
             {
-                foreach (long handle in _clientMasterInfoMap.Keys)
-                {
-                    IPEndPoint endPoint = (IPEndPoint)GetTcpClient(handle).Client.RemoteEndPoint;
-                    ipAddrList.AddLast(endPoint.Address.ToString());
-                }
+                IPEndPoint endPoint = (IPEndPoint)GetTcpClient(handle).Client.RemoteEndPoint;
+                ipAddrList.AddLast(endPoint.Address.ToString());
             }
 
             return ipAddrList;
@@ -440,7 +437,9 @@ namespace BDF2007
                         int recvDataLength = int.Parse(System.Convert.ToString(System.Convert.ToInt32(Encoding.GetEncoding("Shift_JIS").GetString(recvHeader), 16), 10));
                         if (recvDataLength == 0)
                         {
-                            System.Array.Copy(recvHeader, 0, data, 0, recvHeader.Length);
+                            data = new byte[2];
+                            data[0] = (byte)'C';
+                            System.Array.Copy(recvHeader, 0, data, 1, recvHeader.Length);
                             return 0L;
                         }
 
@@ -468,7 +467,14 @@ namespace BDF2007
 
                         data = new byte[recvDataLength + 2 + 2];
                         byte[] recvData = new byte[recvDataLength];
-                        ns.Read(recvData, 0, recvData.Length);
+                        int recvOffset = 0;
+                        while (recvOffset < recvData.Length)
+                        {
+                            int readCount = ns.Read(recvData, recvOffset, recvData.Length - recvOffset);
+                            if (readCount <= 0)
+                                throw new System.IO.IOException();
+                            recvOffset += readCount;
+                        }
                         System.Array.Copy(header1, 0, data, 0, header1.Length);
                         System.Array.Copy(recvHeader, 0, data, 2, recvHeader.Length);
                         System.Array.Copy(recvData, 0, data, 4, recvData.Length);
