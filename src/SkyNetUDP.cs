@@ -38,6 +38,7 @@ namespace BDF2007
         }
         public void Dispose()
         {
+            udpclient.Close();
 
         }
 
