@@ -697,6 +697,8 @@ namespace BDF2007
                 if (item.LifeCount >= item.LifeLimitCount)
                 {
                     flash_list.RemoveAt (count);
+                    // 再走査で再度加算されるため、この走査で加算済みの分を戻す
+                    for (int i = 0; i < count; i++) flash_list[i].LifeCount--;
                     FlashLifeLimit();
                     break;
                 }
