@@ -275,8 +275,6 @@ namespace BDF2007
             BDFResult res = BDF.BDFPacket.CreateClientSession(txtAddress.Text.Trim(), PORT);
             if (res != BDFResult.NoError)
             {
-                // The object may be left in client mode; it is reset so that joining can be tried again.
-                BDF.BDFPacket.DISCONNECT();
                 lblStatus.Text = "接続できません: " + res;
                 MessageBox.Show("ホストに接続できませんでした。(" + res + ")", "BDF2007");
                 return;
