@@ -685,22 +685,19 @@ namespace BDF2007
         /// </summary>
         private void FlashLifeLimit()
         {
-            // Removing from flash_list inside the foreach would break the enumerator, so after one
-            // RemoveAt the scan stops and restarts by recursion on the shortened list. Each call
-            // removes at most one expired effect per pass and recurses until none are left.
+            // Removal by index keeps count in place, so the next effect shifts into this slot and
+            // the scan goes on without advancing earlier effects again.
             int count = 0;
-            foreach (var item in flash_list)
+            while (count < flash_list.Count)
             {
+                var item = flash_list[count];
                 // An effect is kept while LifeCount is below LifeLimitCount and its counter is
                 // advanced here. The one frame where it reaches the limit is the frame it is
                 // removed, so it is never advanced past the limit.
                 if (item.LifeCount >= item.LifeLimitCount)
                 {
                     flash_list.RemoveAt (count);
-                    // 再走査で再度加算されるため、この走査で加算済みの分を戻す
-                    for (int i = 0; i < count; i++) flash_list[i].LifeCount--;
-                    FlashLifeLimit();
-                    break;
+                    continue;
                 }
                 else
                 {
