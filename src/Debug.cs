@@ -129,8 +129,6 @@ namespace BDF2007
                     Graphics g = DebugingLineForm.pictureBox1.CreateGraphics(); 
                     g.DrawRectangle(p, rc1.Left, rc1.Top, rc1.Width, rc1.Height);
                     g.Dispose();
-                    g = DebugingLineForm.pictureBox1.CreateGraphics(); 
-                    g.Dispose();
                     p.Dispose();
                 }
             }
