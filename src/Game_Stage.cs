@@ -75,8 +75,8 @@ namespace BDF2007
 		/// Removes the first AI battler together with the user at the same index, then recurses to
 		/// look for the next one. The recursion is needed because removing an item from a list
 		/// during foreach invalidates the enumerator; the break leaves that enumerator before it is
-		/// used again. num counts only non-null entries. If a null precedes an AI battler, the
-		/// index no longer matches that battler's position.
+		/// used again. num counts every entry, the null slots of users who left included, so it is
+		/// the AI battler's own index.
 		/// </summary>
 		public void RemoveAIUser()
 		{
@@ -93,8 +93,8 @@ namespace BDF2007
 
 						break;
 					}
-					num++;
 				}
+				num++;
 			}
 		}
 

@@ -24,6 +24,29 @@ namespace BDF2007.Tests
             Assert.Single(BDF.Game_Battlers.Battler);   // the computer's fighters are gone
         }
 
+        /// <summary>Behind a user who left the game, only the computer's fighters leave with the battle.</summary>
+        [Fact]
+        public void ClearedStageKeepsThePlayersBehindAUserWhoLeft()
+        {
+            Game.Offline(BDFPacket.GameStyle.MultiMode);
+            foreach (string name in new[] { "Gone", "Guest" })
+            {
+                int id = BDF.Game_Users.User.Count;
+                BDF.Game_Users.User.Add(new Game_User(name, id, false, false, false));
+                BDF.Game_Battlers.Battler.Add(BDF.Game_Battlers.GetBattler(0, id));
+            }
+            BDF.Game_Users.User[1].ConnectionOut = true;
+            BDF.Game_System.EraseUserData();
+            Game.AddEnemy().Status_Dead = true;
+            BDF.Game_System.TeamCostValue[3] = 0;
+
+            Game.JudgeThroughCutin();
+
+            Assert.Equal(new[] { "Tester", "Gone", "Guest" }, BDF.Game_Users.User.ConvertAll(u => u.PLAYER_NAME));
+            Assert.Null(BDF.Game_Battlers.Battler[1]);
+            Assert.Equal("Guest", BDF.Game_Battlers.Battler[2].USER.PLAYER_NAME);
+        }
+
         [Fact]
         public void LastStageClearedGoesToTheStaffRoll()
         {
