@@ -982,9 +982,7 @@ namespace BDF2007
                 GAnim.Initialize(4);
 
                 isGraphicChange = true;
-                // Moving right uses the shorter 48-high touch box, while moving left uses 64, so
-                // hit detection differs with the direction of travel.
-                this.chrTouchRect = new Rect(0, 0, 32, 48);
+                this.chrTouchRect = new Rect(0, 0, 32, 64);
 
 
                 if (BDF.Game_System.GameTimer.Time / 64 % 2 == 0)

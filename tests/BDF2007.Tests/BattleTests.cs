@@ -58,6 +58,28 @@ namespace BDF2007.Tests
             Assert.Equal(0, tukkomi.MonzetuGage);
         }
 
+        /// <summary>Kana walking right is hit in the same box as walking left.</summary>
+        [Fact]
+        public void KanaIsTouchedAlikeWalkingEitherWay()
+        {
+            Game.Offline(BDFPacket.GameStyle.SingleMode);
+            Game_Battler kana = BDF.Game_Battlers.GetBattler(11, 0);
+            BDF.Game_Battlers.Battler[0] = kana;
+            BDF.Game_Input = new Game_Input();
+            kana.StandGroundList.Add(new Game_Object(0, 0, 61, kana));   // she walks on the ground
+            float[] heights = new float[2];
+            for (int key = 3; key <= 4; key++)   // left, then right
+            {
+                kana.USER.PressKey = new bool[Game_Input.MAXKEYLIST];
+                kana.USER.PressKey[key] = true;
+                kana.update();
+                heights[key - 3] = kana.chrTouchRect.Bottom - kana.chrTouchRect.Top;
+            }
+
+            Assert.Equal(64, heights[0]);
+            Assert.Equal(heights[0], heights[1]);
+        }
+
         /// <summary>A computer fighter flying fast above a far target turns to its dive.</summary>
         [Theory]
         [InlineData(1)]    // Tukkomi
