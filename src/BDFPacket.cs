@@ -814,7 +814,7 @@ namespace BDF2007
                                             +datasplit[1]+"!="+getCheckDigit()+"\r\n");
                                         bServerSyncOut = true;
                                         Send(CreatePacket(PacketInfo.CtoS_BATTLE_SYNC_OVER, BDF.Game_Users.MY_ID.ToString()));
-                                        while (bServerSyncOut
+                                        while (bServerSyncOut && !SyncOut
                                             && !BDF.Game_System.SyncOutReStartGame)
                                         {
                                             GetPacketData();

@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
+using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace BDF2007.Tests
@@ -143,6 +145,45 @@ namespace BDF2007.Tests
 
             BDF.BDFPacket.network_udp.SendSync(host, "keys");
             host.Close();
+        }
+
+        /// <summary>
+        /// A client whose check digit differs from the host's asks for a resync, and stops waiting
+        /// for it when the host's connection is lost.
+        /// </summary>
+        [Fact]
+        public void ResyncWaitEndsWhenTheHostIsGone()
+        {
+            TwoPlayers(BDFPacket.GameStyle.MultiMode);
+            BDF.Game_Users.MY_ID = 1;
+            BDF.Game_Input = new Game_Input();
+            SkyNet host = new SkyNet();
+            host.SetHostName("localhost", SkyNetUDP.MASTER_PORT);
+            Task<BDFResult> join = Task.Run(() => BDF.BDFPacket.CreateClientSession("127.0.0.1", frmRobby.PORT));
+            long client = 0;
+            while (client == 0 && !join.IsCompleted) client = host.Listen();
+            byte[] ack = Encoding.ASCII.GetBytes(BDF.BDFPacket.network_udp.CLIENT_SEND_MESSAGE);
+            using (UdpClient udp = new UdpClient()) udp.Send(ack, ack.Length, "127.0.0.1", SkyNetUDP.MASTER_PORT);
+            Assert.Equal(BDFResult.NoError, join.Result);
+
+            int places = 0;
+            foreach (Game_Battler gb in BDF.Game_Battlers.Battler) places += gb.X + gb.Y;
+            string digit = ((places + 1) % 16).ToString("x");   // not the client's own check digit
+            string keys = BDF.BDFPacket.KeyCompress(BDF.Game_Input.KeyInfomation_All);
+            string sync = BDF.BDFPacket.CreatePacket(BDFPacket.PacketInfo.StoC_SYNC_SET_KEYDATAS,
+                keys + "/" + digit + "/" + STConverter.DecimalToSt((int)BDF.Game_System.framecount));
+            BDF.BDFPacket.bExitService = true;   // the host said it ends, so no box waits for a click
+            host.Disconnect(client);
+            host.ListenStop();
+            try
+            {
+                Assert.True(Task.Run(() => BDF.BDFPacket.AnalyzePacket(sync, BDF.BDFPacket.ServerHandle)).Wait(5000));
+            }
+            finally
+            {
+                BDF.BDFPacket.bExitService = false;
+                BDF.BDFPacket.DISCONNECT();
+            }
         }
 
         static void TwoPlayers(BDFPacket.GameStyle style)
